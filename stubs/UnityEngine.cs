@@ -181,8 +181,9 @@ namespace UnityEngine
         // Steps at most maxDistanceDelta toward target, never past it.
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
-            float distance = MathF.Sqrt((target - current).sqrMagnitude);
-            return distance <= maxDistanceDelta ? target : current + (target - current) * (maxDistanceDelta / distance);
+            Vector3 gap = target - current;
+            float distance = MathF.Sqrt(gap.sqrMagnitude);
+            return distance <= maxDistanceDelta ? target : current + gap * (maxDistanceDelta / distance);
         }
 
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
