@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 /// <summary>
 /// Alternates a pause and a move phase; within chase range the pause drops to zero, so it steps
-/// toward the player every second tick.
+/// toward the player one tick after each move phase.
 /// </summary>
 public class SlimeControllerV2 : NetworkBehaviour
 {
@@ -68,11 +68,9 @@ public class SlimeControllerV2 : NetworkBehaviour
             if (timeBetweenMovesCounter < 0f)
             {
                 moving = true;
-                // Reads timeBetweenMoves before it changes below, so a new value takes effect from
-                // the next pause.
-                timeToMoveCounter = timeBetweenMoves;
-                // Inclusive range check; throws if no player has ever been found.
-                if(chaseDistance >= Vector2.Distance(this.gameObject.transform.position, ClosestPlayer().transform.position)){
+                timeToMoveCounter = timeToMove;
+                // Inclusive range check; with no player yet it moves randomly.
+                if(ClosestPlayer() != null && chaseDistance >= Vector2.Distance(this.gameObject.transform.position, ClosestPlayer().transform.position)){
                     timeBetweenMoves = 0f;
                     ChasePlayer();
 

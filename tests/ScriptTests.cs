@@ -89,6 +89,7 @@ public class SlimeTests : SceneTest
         controller.chaseDistance = 2;
         controller.chaseSpeed = 1;
         controller.timeBetweenMoves = 0.15f;
+        controller.timeToMove = 0.25f;
         slime.SendMessage("Start");
         return slime;
     }
@@ -113,16 +114,20 @@ public class SlimeTests : SceneTest
         Assert.Equal("Chasing Player!\nClosest Player is: Me\n", Log);
 
         player.transform.position = new Vector3(9, 0, 0);
-        // The chase step lasts one tick, then the pause is 0: the next move comes on the tick after.
+        // The chase move lasts timeToMove (three ticks), then a pause of 0: the next move is a tick later.
         Ticks(slime, 3);
+
+        Assert.DoesNotContain("Moving randomly!", Log);
+
+        Ticks(slime, 1);
 
         Assert.Contains("Moving randomly!", Log);
         Assert.NotEqual(Vector2.zero, body.velocity);
         Assert.InRange(body.velocity.x, -1f, 1f);
         Assert.InRange(body.velocity.y, -1f, 1f);
 
-        // The move lasts one tick, then the pause is 0.15 s again: still on the next tick, moving after it.
-        Ticks(slime, 2);
+        // Three ticks of moving, then the pause is 0.15 s again: still on the next tick, moving after it.
+        Ticks(slime, 4);
 
         Assert.Equal(Vector2.zero, body.velocity);
 
