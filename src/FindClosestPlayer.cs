@@ -13,9 +13,9 @@ public class FindClosestPlayer : MonoBehaviour
 
         foreach (GameObject go in gos)
         {
-            Vector3 orientation = go.transform.position - position;
+            Vector3 offset = go.transform.position - position;
             // Squared distance keeps the same ordering without a square root.
-            float curDistance = orientation.sqrMagnitude;
+            float curDistance = offset.sqrMagnitude;
             if (curDistance < distance)
             {
                 closest = go;

@@ -123,8 +123,8 @@ public class SlimeControllerV2 : NetworkBehaviour
 
         foreach (GameObject go in gos)
         {
-            Vector3 orientation = go.transform.position - position;
-            float curDistance = orientation.sqrMagnitude;
+            Vector3 offset = go.transform.position - position;
+            float curDistance = offset.sqrMagnitude;
             if (curDistance < distance)
             {
                 closest = go;
