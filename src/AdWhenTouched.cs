@@ -9,16 +9,16 @@ public class AdWhenTouched : NetworkBehaviour
 
     public GameObject currentPlayer;
 
-    public bool hasTirggered;
+    public bool hasTriggered;
     
     void OnCollisionEnter2D(Collision2D collision){
         // Only the locally controlled copy reacts, so each client shows its own ad.
         if(isLocalPlayer){
-            if(collision.gameObject.tag == "Player" && !hasTirggered){
+            if(collision.gameObject.tag == "Player" && !hasTriggered){
                 Debug.Log("Slime collided with " + currentPlayer.name);
                 ShowAd();
                 // Set even when no ad was ready, so there is no retry.
-                hasTirggered = true;
+                hasTriggered = true;
 
             } else {
                 return;
