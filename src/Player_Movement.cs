@@ -24,7 +24,7 @@ public class Player_Movement : NetworkBehaviour
         }
 
         //Get current user's netID
-        myID = checked((int)GetComponent<NetworkIdentity>().netId.Value);
+        myID = (int)GetComponent<NetworkIdentity>().netId.Value;
         
     }
 
